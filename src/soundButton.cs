@@ -22,6 +22,7 @@ public class soundButton : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("SoundOn") == 1)
 		{
 			soundBox.renderer.material = soundOff;	
+			GameObject.Find ("Player").SendMessage ("DisableSounds");
 		}
 	
 	}
