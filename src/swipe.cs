@@ -247,7 +247,7 @@ public class swipe : MonoBehaviour
                         {
                             StartCoroutine(SwipeUp());
                         }
-                        if (!(currentPosY - startPosY >= -1 * minDistance) && verticalSwipeAble == p)
+                        if (verticalSwipe == p && !(currentPosY - startPosY >= -1 * minDistance) && verticalSwipeAble == p)
                         {
                             StartCoroutine(SwipeDown());
                         }
