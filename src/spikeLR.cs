@@ -25,10 +25,10 @@ public class spikeLR : MonoBehaviour {
 public void OnCollisionEnter (Collision hit) {
 	if (playerStillAllive == true)
 		{
-			playerStillAllive = false;
 			if (hit.transform.gameObject.name == "Player")
 			{
-			player.SendMessage ("GameOver", SendMessageOptions.DontRequireReceiver);
+			// Run here, not on the player: GameOver destroys the player, whose coroutines would stop at its wait.
+			StartCoroutine (player.GetComponent<swipe>().GameOver ());
 			playerStillAllive = false;
 			}
 		}

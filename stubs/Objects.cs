@@ -85,6 +85,7 @@ namespace UnityEngine
 		public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
 		public Rigidbody rigidbody { get { return gameObject.GetComponent<Rigidbody>(); } }
 		public AudioSource audio { get { return gameObject.GetComponent<AudioSource>(); } }
+		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 
 		public void SendMessage(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
@@ -96,7 +97,7 @@ namespace UnityEngine
 	{
 		internal bool startCalled;
 
-		public void StartCoroutine(IEnumerator routine) { Scene.Advance(routine); }
+		public void StartCoroutine(IEnumerator routine) { Scene.Advance(this, routine); }
 
 		public void StartCoroutine(string methodName) { Call(methodName); }
 

@@ -83,7 +83,7 @@ public class RuleTests : Play
 	}
 
 	[Fact]
-	public void SpikeFirstTouchedByAnotherBodyIsHarmless()
+	public void SpikeFirstTouchedByAnotherBodyStillKills()
 	{
 		var game = new Game();
 		var rock = new GameObject("rock");
@@ -91,8 +91,8 @@ public class RuleTests : Play
 		rock.AddComponent<Rigidbody>();
 		rock.AddComponent<Collider>().size = new Vector3(1, 3, 1);
 		Run(game, "key D", "wait 150");
-		Assert.False(game.swipe.dead);
-		Assert.Equal("2", game.spikes.scoreText.text);
+		Assert.True(game.swipe.dead);
+		Assert.Equal("1", game.spikes.scoreBoardText.text);
 	}
 
 	[Fact]
