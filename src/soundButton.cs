@@ -64,7 +64,7 @@ public class soundButton : MonoBehaviour {
 					}
 					else
 					{
-						soundBox.renderer.material = soundOnMat;	
+						soundBox.renderer.material = PlayerPrefs.GetInt ("SoundOn") == 0 ? soundOnMat : soundOff;
 					}
 				}	
 			}
@@ -84,13 +84,13 @@ public class soundButton : MonoBehaviour {
 				}
 				else
 				{
-					soundBox.renderer.material = soundOnMat;	
+					soundBox.renderer.material = PlayerPrefs.GetInt ("SoundOn") == 0 ? soundOnMat : soundOff;
 				}
 			}
 			}
 			break;
-		// A release over the button toggles even if the press began elsewhere. hasTouchedButton is
-		// cleared only here, and only on a hit.
+		// A release over the button toggles even if the press began elsewhere. A press released off
+		// the button is let go, and the button shows the setting again.
 		case TouchPhase.Ended:
 			ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
 			if (Physics.Raycast(ray, out hit))
@@ -100,6 +100,11 @@ public class soundButton : MonoBehaviour {
 					PlaySoundForSound();
 					hasTouchedButton = false;
 				}
+			}
+			if (hasTouchedButton == true)
+			{
+				soundBox.renderer.material = PlayerPrefs.GetInt ("SoundOn") == 0 ? soundOnMat : soundOff;
+				hasTouchedButton = false;
 			}
 			break;
 	}
