@@ -142,7 +142,6 @@ public class swipe : MonoBehaviour
     // Update is called once per frame
     public virtual void Update()
     {
-        var p = true;
         // Once the sound button has faded to about zero alpha, its collider is turned off and the
         // "noAds" and "Sound" objects are removed. This check runs every frame.
         if (!(soundButton.renderer.material.color.a > 1E-08f))
@@ -154,7 +153,7 @@ public class swipe : MonoBehaviour
         // While alive and started, the score text fades in and the menu texts fade out by
         // deltaTime * colorSpeed each frame. Only bestText's alpha stops the fade, and all texts
         // move in step. With colorSpeed 2, a fade from 1 to 0 takes about 0.5 s.
-        if (!dead && started == p)
+        if (!dead && started)
         {
             if (!(bestText.renderer.material.color.a <= 0))
             {
@@ -186,8 +185,8 @@ public class swipe : MonoBehaviour
         }
 
         // These only latch to true. Nothing here clears them.
-        if (horizontalSwipe == p) horizontalDir = true;
-        if (verticalSwipe == p) verticalDir = true;
+        if (horizontalSwipe) horizontalDir = true;
+        if (verticalSwipe) verticalDir = true;
 
 
 
@@ -214,7 +213,7 @@ public class swipe : MonoBehaviour
 
                 case TouchPhase.Moved:
 
-                    if (readySwipe == p && isSwiping == p)
+                    if (readySwipe && isSwiping)
                     {
                         currentPosX = Input.GetTouch(0).position.x;
                         currentPosY = Input.GetTouch(0).position.y;
@@ -235,19 +234,19 @@ public class swipe : MonoBehaviour
                             horizontalSwipe = false;
                         }
 
-                        if (horizontalSwipe == p)
+                        if (horizontalSwipe)
                         {
                             // The drag must pass minDistance on the x axis. With minDistance 50,
                             // 60 px right starts SwipeRight and 60 px left starts SwipeLeft.
-                            if (!(currentPosX - startPosX <= minDistance) && horizontalSwipeAble == p) StartCoroutine(SwipeRight());
+                            if (!(currentPosX - startPosX <= minDistance) && horizontalSwipeAble) StartCoroutine(SwipeRight());
 
-                            if (!(currentPosX - startPosX >= -1 * minDistance) && horizontalSwipeAble == p) StartCoroutine(SwipeLeft());
+                            if (!(currentPosX - startPosX >= -1 * minDistance) && horizontalSwipeAble) StartCoroutine(SwipeLeft());
                         }
-                        if (verticalSwipe == p && !(currentPosY - startPosY <= minDistance) && verticalSwipeAble == p)
+                        if (verticalSwipe && !(currentPosY - startPosY <= minDistance) && verticalSwipeAble)
                         {
                             StartCoroutine(SwipeUp());
                         }
-                        if (verticalSwipe == p && !(currentPosY - startPosY >= -1 * minDistance) && verticalSwipeAble == p)
+                        if (verticalSwipe && !(currentPosY - startPosY >= -1 * minDistance) && verticalSwipeAble)
                         {
                             StartCoroutine(SwipeDown());
                         }
@@ -278,8 +277,6 @@ public class swipe : MonoBehaviour
 
     public virtual IEnumerator SwipeRight()
     {
-        var p = true;
-
         // Before play starts, the first swipe also sends the camera a disengage message for its
         // axis.
         if (!started)
@@ -308,7 +305,7 @@ public class swipe : MonoBehaviour
         up1 = false;
         down1 = false;
 
-        if (enableSounds == p) audio.PlayOneShot(swipeSound);
+        if (enableSounds) audio.PlayOneShot(swipeSound);
 
         // started is only set after this delay, so a second swipe within timeDelay still counts as
         // before play started. readySwipe stays false until Left, Right, Down or Up sets it.
@@ -320,8 +317,6 @@ public class swipe : MonoBehaviour
 
     public virtual IEnumerator SwipeLeft()
     {
-        var p = true;
-
         if (!started)
         {
             CameraMain.SendMessage("LRDisEngage", SendMessageOptions.DontRequireReceiver);
@@ -339,7 +334,7 @@ public class swipe : MonoBehaviour
         var f = (b.y = e);
         player.rigidbody.velocity = b;
 
-        if (enableSounds == p) audio.PlayOneShot(swipeSound);
+        if (enableSounds) audio.PlayOneShot(swipeSound);
 
         right1 = false;
         left1 = true;
@@ -353,8 +348,6 @@ public class swipe : MonoBehaviour
 
     public virtual IEnumerator SwipeUp()
     {
-        var p = true;
-
         if (!started)
         {
             CameraMain.SendMessage("TBDisEngage", SendMessageOptions.DontRequireReceiver);
@@ -372,7 +365,7 @@ public class swipe : MonoBehaviour
         var f = (b.x = e);
         player.rigidbody.velocity = b;
 
-        if (enableSounds == p) audio.PlayOneShot(swipeSound);
+        if (enableSounds) audio.PlayOneShot(swipeSound);
 
         right1 = false;
         left1 = false;
@@ -387,8 +380,6 @@ public class swipe : MonoBehaviour
 
     public virtual IEnumerator SwipeDown()
     {
-        var p = true;
-
         if (!started)
         {
             CameraMain.SendMessage("TBDisEngage", SendMessageOptions.DontRequireReceiver);
@@ -406,7 +397,7 @@ public class swipe : MonoBehaviour
         var f = (b.x = e);
         player.rigidbody.velocity = b;
 
-        if (enableSounds == p) audio.PlayOneShot(swipeSound);
+        if (enableSounds) audio.PlayOneShot(swipeSound);
 
         right1 = false;
         left1 = false;
@@ -425,10 +416,9 @@ public class swipe : MonoBehaviour
 
     public virtual void IncreaseScore()
     {
-        var a = true;
         // scoreAble lets through one point per swipe. Every swipe and turn method sets it back to
         // true after its delay.
-        if (scoreAble == a)
+        if (scoreAble)
         {
             score++;
             // Speed rises only for scores 1 to 16, which is 16 steps. With extraBit 0.5, speed
@@ -436,7 +426,7 @@ public class swipe : MonoBehaviour
             if (score < 17) speed += extraBit;
             newText.text = score + string.Empty;
             scoreAble = false;
-            if (enableSounds == a) audio.PlayOneShot(pingSound);
+            if (enableSounds) audio.PlayOneShot(pingSound);
         }
     }
 
