@@ -89,29 +89,23 @@ public class swipe : MonoBehaviour
         // Color is a struct, so each colour is copied, changed and assigned back; changing the
         // copy alone would leave the material as it was. The score text starts hidden and the menu
         // texts fully shown.
-        var a = 0;
         var i = scoreText.renderer.material.color;
-        var j = (i.a = a);
+        i.a = 0;
         scoreText.renderer.material.color = i;
-        var b = 1;
-        var c = 1;
-        var d = 1;
-        var e = 1;
-        var f = 1;
         var l = bestText.renderer.material.color;
-        var m = (l.a = b);
+        l.a = 1;
         bestText.renderer.material.color = l;
         var n = guiTexts.renderer.material.color;
-        var o = (n.a = c);
+        n.a = 1;
         guiTexts.renderer.material.color = n;
         var p = guiTexts2.renderer.material.color;
-        var q = (p.a = d);
+        p.a = 1;
         guiTexts2.renderer.material.color = p;
         var r = soundButton.renderer.material.color;
-        var s = (r.a = e);
+        r.a = 1;
         soundButton.renderer.material.color = r;
         var t = noAds.renderer.material.color;
-        var u = (t.a = f);
+        t.a = 1;
         noAds.renderer.material.color = t;
 
         // With every direction flag false, FixedUpdate leaves testShark as it is until a swipe
@@ -157,29 +151,23 @@ public class swipe : MonoBehaviour
         {
             if (!(bestText.renderer.material.color.a <= 0))
             {
-                var a = scoreText.renderer.material.color.a + Time.deltaTime * colorSpeed;
                 var i = scoreText.renderer.material.color;
-                var r = (i.a = a);
+                i.a += Time.deltaTime * colorSpeed;
                 scoreText.renderer.material.color = i;
-                var b = bestText.renderer.material.color.a - Time.deltaTime * colorSpeed;
                 var j = bestText.renderer.material.color;
-                var s = (j.a = b);
+                j.a -= Time.deltaTime * colorSpeed;
                 bestText.renderer.material.color = j;
-                var c = guiTexts.renderer.material.color.a - Time.deltaTime * colorSpeed;
                 var d = guiTexts.renderer.material.color;
-                var t = (d.a = c);
+                d.a -= Time.deltaTime * colorSpeed;
                 guiTexts.renderer.material.color = d;
-                var e = guiTexts2.renderer.material.color.a - Time.deltaTime * colorSpeed;
                 var f = guiTexts2.renderer.material.color;
-                var u = (f.a = e);
+                f.a -= Time.deltaTime * colorSpeed;
                 guiTexts2.renderer.material.color = f;
-                var g = soundButton.renderer.material.color.a - Time.deltaTime * colorSpeed;
                 var h = soundButton.renderer.material.color;
-                var v = (h.a = g);
+                h.a -= Time.deltaTime * colorSpeed;
                 soundButton.renderer.material.color = h;
-                var k = noAds.renderer.material.color.a - Time.deltaTime * colorSpeed;
                 var l = noAds.renderer.material.color;
-                var w = (l.a = k);
+                l.a -= Time.deltaTime * colorSpeed;
                 noAds.renderer.material.color = l;
             }
         }
@@ -291,13 +279,11 @@ public class swipe : MonoBehaviour
         verticalSwipeAble = false;
         // The velocity is read and written back for each axis. The result is (speed, 0, z
         // unchanged), so a change to speed only takes effect on the next turn.
-        var a = 1 * speed;
         var c = player.rigidbody.velocity;
-        var d = (c.x = a);
+        c.x = speed;
         player.rigidbody.velocity = c;
-        var e = 0;
         var b = player.rigidbody.velocity;
-        var f = (b.y = e);
+        b.y = 0;
         player.rigidbody.velocity = b;
 
         right1 = true;
@@ -325,13 +311,11 @@ public class swipe : MonoBehaviour
         }
         horizontalSwipeAble = false;
         verticalSwipeAble = false;
-        var a = -1 * speed;
         var c = player.rigidbody.velocity;
-        var d = (c.x = a);
+        c.x = -speed;
         player.rigidbody.velocity = c;
-        var e = 0;
         var b = player.rigidbody.velocity;
-        var f = (b.y = e);
+        b.y = 0;
         player.rigidbody.velocity = b;
 
         if (enableSounds) audio.PlayOneShot(swipeSound);
@@ -356,13 +340,11 @@ public class swipe : MonoBehaviour
         }
         horizontalSwipeAble = false;
         verticalSwipeAble = false;
-        var a = 1 * speed;
         var c = player.rigidbody.velocity;
-        var d = (c.y = a);
+        c.y = speed;
         player.rigidbody.velocity = c;
-        var e = 0;
         var b = player.rigidbody.velocity;
-        var f = (b.x = e);
+        b.x = 0;
         player.rigidbody.velocity = b;
 
         if (enableSounds) audio.PlayOneShot(swipeSound);
@@ -388,13 +370,11 @@ public class swipe : MonoBehaviour
         }
         horizontalSwipeAble = false;
         verticalSwipeAble = false;
-        var a = -1 * speed;
         var c = player.rigidbody.velocity;
-        var d = (c.y = a);
+        c.y = -speed;
         player.rigidbody.velocity = c;
-        var e = 0;
         var b = player.rigidbody.velocity;
-        var f = (b.x = e);
+        b.x = 0;
         player.rigidbody.velocity = b;
 
         if (enableSounds) audio.PlayOneShot(swipeSound);
@@ -457,13 +437,11 @@ public class swipe : MonoBehaviour
         // input through again.
         verticalSwipeAble = true;
         horizontalSwipeAble = false;
-        var a = -1 * speed;
         var c = player.rigidbody.velocity;
-        var d = (c.x = a);
+        c.x = -speed;
         player.rigidbody.velocity = c;
-        var e = 0;
         var b = player.rigidbody.velocity;
-        var f = (b.y = e);
+        b.y = 0;
         player.rigidbody.velocity = b;
 
         CameraMain.SendMessage("FullyEngageLR", SendMessageOptions.DontRequireReceiver);
@@ -484,13 +462,11 @@ public class swipe : MonoBehaviour
     {
         verticalSwipeAble = true;
         horizontalSwipeAble = false;
-        var a = 1 * speed;
         var c = player.rigidbody.velocity;
-        var d = (c.x = a);
+        c.x = speed;
         player.rigidbody.velocity = c;
-        var e = 0;
         var b = player.rigidbody.velocity;
-        var f = (b.y = e);
+        b.y = 0;
         player.rigidbody.velocity = b;
 
         CameraMain.SendMessage("FullyEngageLR", SendMessageOptions.DontRequireReceiver);
@@ -512,13 +488,11 @@ public class swipe : MonoBehaviour
         // After a vertical turn only horizontal swipes are accepted.
         verticalSwipeAble = false;
         horizontalSwipeAble = true;
-        var a = -1 * speed;
         var c = player.rigidbody.velocity;
-        var d = (c.y = a);
+        c.y = -speed;
         player.rigidbody.velocity = c;
-        var e = 0;
         var b = player.rigidbody.velocity;
-        var f = (b.x = e);
+        b.x = 0;
         player.rigidbody.velocity = b;
 
         CameraMain.SendMessage("FullyEngageTB", SendMessageOptions.DontRequireReceiver);
@@ -539,13 +513,11 @@ public class swipe : MonoBehaviour
     {
         verticalSwipeAble = false;
         horizontalSwipeAble = true;
-        var a = 1 * speed;
         var c = player.rigidbody.velocity;
-        var d = (c.y = a);
+        c.y = speed;
         player.rigidbody.velocity = c;
-        var e = 0;
         var b = player.rigidbody.velocity;
-        var f = (b.x = e);
+        b.x = 0;
         player.rigidbody.velocity = b;
 
         CameraMain.SendMessage("FullyEngageTB", SendMessageOptions.DontRequireReceiver);
