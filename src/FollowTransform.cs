@@ -8,10 +8,6 @@ public class FollowTransform : MonoBehaviour
 
     private Transform thisTransform;
 
-    public FollowTransform()
-    {
-    }
-
     // Use this for initialization
     public virtual void Start()
     {
@@ -26,9 +22,5 @@ public class FollowTransform : MonoBehaviour
         // faceForward is set.
         thisTransform.position = targetTransform.position;
         if (faceForward) thisTransform.forward = targetTransform.forward;
-    }
-
-    public void Main()
-    {
     }
 }

@@ -536,8 +536,4 @@ public class swipe : MonoBehaviour
         vertEngaged = false;
         readySwipe = true;
     }
-
-    public void Main()
-    {
-    }
 }
