@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of the game, each through the example's scene.</summary>
-public class JobTests : Play
+/// <summary>One test for each thing the game does, each through the example's scene.</summary>
+public class GameTests : Play
 {
 	[Fact]
 	public void StartScreenShowsTheMenuAndTheSavedBest()
