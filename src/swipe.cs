@@ -83,7 +83,7 @@ public class swipe : MonoBehaviour
     public virtual void Start()
     {
         dead = false;
-        newText.text = score + string.Empty;
+        newText.text = score.ToString();
         score = 0;
 
         // Color is a struct, so each colour is copied, changed and assigned back; changing the
@@ -404,7 +404,7 @@ public class swipe : MonoBehaviour
             // Speed rises only for scores 1 to 16, which is 16 steps. With extraBit 0.5, speed
             // grows by 8 in total.
             if (score < 17) speed += extraBit;
-            newText.text = score + string.Empty;
+            newText.text = score.ToString();
             scoreAble = false;
             if (enableSounds) audio.PlayOneShot(pingSound);
         }
@@ -425,7 +425,7 @@ public class swipe : MonoBehaviour
             Object.Destroy(gameObject);
             dead = true;
             CameraMain.SendMessage("TextReveal", SendMessageOptions.DontRequireReceiver);
-            scoreBoardText.text = score + string.Empty;
+            scoreBoardText.text = score.ToString();
             yield return new WaitForSeconds(1);
             GameObject.Find("AdManager").SendMessage("ActivateInterstitial", SendMessageOptions.DontRequireReceiver);
         }
